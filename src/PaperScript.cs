@@ -187,8 +187,8 @@ public class PaperScript : MonoBehaviour {
 	void Update () {
 		if (mode == 1) {
 			// Checked before the pause test because the timer pauses the game while raising the
-			// loss.
-			if (isLose) {
+			// loss; it raises it on every paused frame, so it is shown once.
+			if (isLose && loseText.text == string.Empty) {
 				loseText.text = "YOU LOSE";
 				admob.RequestInterstitial();
 				isLose = false;

@@ -33,7 +33,8 @@ public class TimerScript : MonoBehaviour {
 				// Loss fires when the whole seconds reach the limit, e.g. 50 numbers hit 08:00 and
 				// give 480.
 				if (min == 8 && seconds == 0) {
-					// Pausing stops the timer, so the loss is raised once.
+					// Pausing stops the timer at the limit, so the loss is raised on every later
+					// frame and taps stay ignored.
 					Time.timeScale = 0;
 					PaperScript.isLose = true;
 					PaperScript.playerScore = min*60 + seconds;
