@@ -22,15 +22,13 @@ public class GameTests {
 		for (float time = 0; time < seconds; time += frame) Host.Frame (frame);
 	}
 
-	static void Click (float x, float y) {
-		Host.Frame (Frame, new Vector3 (x, y, 0));
+	// A click on one frame, and one more so that a level it loads has started.
+	static void Click (Vector3 point) {
+		Host.Frame (Frame, point);
 		Host.Frame (Frame);
 	}
 
-	static void Tap (string text) {
-		GUIText label = Host.Label (text);
-		Click (Host.Centre (label).x, Host.Centre (label).y);
-	}
+	static void Tap (string text) { Click (Host.Centre (Host.Label (text))); }
 
 	static Color ColorOf (string text) { return Host.Label (text).color; }
 
@@ -41,6 +39,8 @@ public class GameTests {
 	static AdMobPlugin Ads () { return Object.FindObjectsOfType<AdMobPlugin> ().Single (); }
 
 	static Animator Button (string name) { return Object.FindObjectsOfType<Animator> ().Single (button => button.name == name); }
+
+	static GUIText Turn () { return Object.FindObjectsOfType<TimeVSScript> ().Single ().guiText; }
 
 	static void StartRound (params string[] choices) {
 		foreach (string choice in choices) Tap (choice);
@@ -154,8 +154,6 @@ public class GameTests {
 		Assert.Equal (1, Ads ().interstitialsShown);
 	}
 
-	static GUIText Turn () { return Object.FindObjectsOfType<TimeVSScript> ().Single ().guiText; }
-
 	[Fact]
 	public void TurnsPassAboutEveryFiveSeconds () {
 		StartRound ("Two players");
@@ -201,12 +199,12 @@ public class GameTests {
 	[Fact]
 	public void ButtonsAnimateOnlyWhenTheirColliderIsClicked () {
 		StartRound ();
-		Click (600, 76);
+		Click (new Vector3 (600, 76, 0));
 		Assert.Equal (((string)null, (string)null), (Button ("ButtonRed").trigger, Button ("ButtonBlue").trigger));
 		// The buttons stand at world x -6 and 6, y -4.3, at 108 pixels a unit from the centre.
-		Click (312, 76);
+		Click (new Vector3 (312, 76, 0));
 		Assert.Equal (("RedButtonTrigger", (string)null), (Button ("ButtonRed").trigger, Button ("ButtonBlue").trigger));
-		Click (1608, 76);
+		Click (new Vector3 (1608, 76, 0));
 		Assert.Equal ("BlueButtonTrigger", Button ("ButtonBlue").trigger);
 	}
 
