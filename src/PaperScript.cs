@@ -187,11 +187,10 @@ public class PaperScript : MonoBehaviour {
 	void Update () {
 		if (mode == 1) {
 			// Checked before the pause test because the timer pauses the game while raising the
-			// loss; it raises it on every paused frame, so it is shown once.
+			// loss, which stays raised until the next round so taps stay ignored; it is shown once.
 			if (isLose && loseText.text == string.Empty) {
 				loseText.text = "YOU LOSE";
 				admob.RequestInterstitial();
-				isLose = false;
 			}
 			
 			if (Time.timeScale == 0)

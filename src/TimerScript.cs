@@ -23,6 +23,9 @@ public class TimerScript : MonoBehaviour {
 		if (mode == 2) {
 			return;	
 		}
+		if (Time.timeScale == 0){
+			return;
+		}
 		timer += Time.deltaTime;
 		int min = (int)timer/60;
 		int seconds = (int)timer%60;
@@ -33,8 +36,7 @@ public class TimerScript : MonoBehaviour {
 				// Loss fires when the whole seconds reach the limit, e.g. 50 numbers hit 08:00 and
 				// give 480.
 				if (min == 8 && seconds == 0) {
-					// Pausing stops the timer at the limit, so the loss is raised on every later
-					// frame and taps stay ignored.
+					// Pausing stops the timer, so the loss is raised once.
 					Time.timeScale = 0;
 					PaperScript.isLose = true;
 					PaperScript.playerScore = min*60 + seconds;
