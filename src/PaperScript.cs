@@ -145,12 +145,11 @@ public class PaperScript : MonoBehaviour {
 				gObjects[i] = new GameObject("GameObject"+i);
 				matrixLocation[i].x = randX;
 				matrixLocation[i].y = randY;
-				numbers[i] = new GUIText();
 				numbers[i] = gObjects[i].AddComponent<GUIText>();
 				numbers[i].font = font;
 				// With color 2 each number gets one of the five colors; otherwise index stays 0,
 				// black.
-				if(color == 2) index = Random.Range(0, 5);
+				if(color == 2) index = Random.Range(0, colorNumber.Length);
 				numbers[i].color = colorNumber[index];
 				numbers[i].fontSize = Mathf.Min(Screen.height, Screen.width) / duration;
 				numbers[i].fontStyle = FontStyle.Bold;
